@@ -1,0 +1,1 @@
+CREATE TABLE Users(UserName NVARCHAR(50), Email NVARCHAR(100));

@@ -1,0 +1,6 @@
+<%@ Page Language="C#" %>
+<html>
+<body>
+    Thank you for registering.
+</body>
+</html>
